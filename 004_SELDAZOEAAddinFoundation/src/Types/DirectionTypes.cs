@@ -1,0 +1,70 @@
+using System;
+
+namespace SELDAZO.EAAddin.Foundation.Types
+{
+	/// <summary>
+	/// Type-safe enum: the four static instances are the only values, because both constructors are
+	/// private.
+	/// </summary>
+	public class DirectionTypes
+	{
+		private enum InternalDirectionTypes
+		{
+			Unspecified,
+			BiDirectinal,
+			SourceToDestination,
+			DestinationToSource
+		}
+
+		public static readonly DirectionTypes Unspecified = new DirectionTypes(InternalDirectionTypes.Unspecified);
+		public static readonly DirectionTypes BiDirectinal = new DirectionTypes(InternalDirectionTypes.BiDirectinal);
+		public static readonly DirectionTypes SourceToDestination = new DirectionTypes(InternalDirectionTypes.SourceToDestination);
+		public static readonly DirectionTypes DestinationToSource = new DirectionTypes(InternalDirectionTypes.DestinationToSource);
+
+		private readonly InternalDirectionTypes changeType;
+
+		private DirectionTypes() { }
+		private DirectionTypes(InternalDirectionTypes changeType) : this()
+		{
+			this.changeType = changeType;
+		}
+
+		/// <summary>
+		/// BiDirectinal gets a hyphen after its second character ("Bi-Directinal"); the others swap
+		/// "To" for an arrow, e.g. "SourceToDestination" becomes "Source -&gt; Destination".
+		/// Unspecified has no "To" and stays as is.
+		/// </summary>
+		public override string ToString()
+		{
+			if (changeType.Equals(InternalDirectionTypes.BiDirectinal))
+			{
+				return changeType.ToString().Insert(2, "-");
+			}
+			return changeType.ToString().Replace("To", " -> ");
+		}
+
+
+		public override int GetHashCode()
+		{
+			return changeType.GetHashCode();
+		}
+
+		/// <summary>
+		/// Equality compares the wrapped value, consistent with GetHashCode, so instances compare
+		/// by direction rather than by reference.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			if (obj == null)
+				return false;
+
+			if (this == obj)
+				return true;
+
+			if (obj is DirectionTypes && this.changeType.Equals(((DirectionTypes)obj).changeType))
+				return true;
+
+			return false;
+		}
+	}
+}
