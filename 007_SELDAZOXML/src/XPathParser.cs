@@ -72,9 +72,8 @@ namespace SELDAZO.XML
         /// <returns></returns>
         public static string GetXPathList(string xPath)
         {
-            // Only a single digit is matched: "[3]" gives index 3, while "[12]" is not recognised
-            // as a position filter.
-            Regex patternRegex = new Regex(@"\[\d\]");
+            // Any number of digits is matched, so "[3]" gives index 3 and "[12]" index 12.
+            Regex patternRegex = new Regex(@"\[\d+\]");
             Match patternMatch = patternRegex.Match(xPath);
 
             if (patternMatch.Success)

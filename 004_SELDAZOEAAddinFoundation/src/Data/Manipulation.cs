@@ -198,21 +198,19 @@ namespace SELDAZO.EAAddin.Foundation.Data
         }
 
         /// <summary>
-        /// Copies the ignore list into a List&lt;string&gt; and hands it to the List overload.
+        /// Copies the ignore list, empty or not, into a List&lt;string&gt; and hands it to the List
+        /// overload.
         /// </summary>
         public static void SetPropertiesAsTaggedValues(Collection taggedValues,
             object obj,
             StringCollection ignoreProperty)
         {
-            if (ignoreProperty.Count > 0)
-            {
-                var sIgnore = new string[ignoreProperty.Count];
-                ignoreProperty.CopyTo(sIgnore, 0);
+            var sIgnore = new string[ignoreProperty.Count];
+            ignoreProperty.CopyTo(sIgnore, 0);
 
-                SetPropertiesAsTaggedValues(taggedValues,
-                    obj,
-                    new List<string>(sIgnore));
-            }
+            SetPropertiesAsTaggedValues(taggedValues,
+                obj,
+                new List<string>(sIgnore));
         }
 
         /// <summary>
@@ -534,9 +532,8 @@ namespace SELDAZO.EAAddin.Foundation.Data
         }
 
         /// <summary>
-        /// Walks every root model. Elements directly in a root package are added without their
-        /// nested elements, while sub-packages are collected in full through
-        /// GetAllElements(Package).
+        /// Walks every root model. Elements directly in a root package are added with their nested
+        /// elements, and sub-packages are collected in full through GetAllElements(Package).
         /// </summary>
         public static List<Element> GetAllElements(Repository repository)
         {
@@ -552,6 +549,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 while (enu3.MoveNext())
                 {
                     etl.Add((Element)enu3.Current);
+                    etl.AddRange(GetAllElements((Element)enu3.Current));
                 }
 
                 var enu2 = rootPackage.Packages.GetEnumerator();
@@ -964,8 +962,8 @@ namespace SELDAZO.EAAddin.Foundation.Data
         }
 
         /// <summary>
-        /// Shows the package on the diagram by setting the object's ElementID to the package's
-        /// PackageID.
+        /// Shows the package on the diagram through its own element: the object's ElementID is the
+        /// ElementID of package.Element.
         /// </summary>
         public static DiagramObject AddPackage(Diagram targetDiagram,
             Package package)
@@ -976,7 +974,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
             {
                 var diaObject = (DiagramObject)zw;
 
-                diaObject.ElementID = package.PackageID;
+                diaObject.ElementID = package.Element.ElementID;
 
                 diaObject.Update();
                 targetDiagram.Update();

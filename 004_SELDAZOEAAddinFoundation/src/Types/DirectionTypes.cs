@@ -30,7 +30,7 @@ namespace SELDAZO.EAAddin.Foundation.Types
 		}
 
 		/// <summary>
-		/// BiDirectinal gets a hyphen after its second character ("Bi-Directinal"); the others swap
+		/// BiDirectinal gives the tool's "Bi-Directional"; the others swap
 		/// "To" for an arrow, e.g. "SourceToDestination" becomes "Source -&gt; Destination".
 		/// Unspecified has no "To" and stays as is.
 		/// </summary>
@@ -38,7 +38,7 @@ namespace SELDAZO.EAAddin.Foundation.Types
 		{
 			if (changeType.Equals(InternalDirectionTypes.BiDirectinal))
 			{
-				return changeType.ToString().Insert(2, "-");
+				return "Bi-Directional";
 			}
 			return changeType.ToString().Replace("To", " -> ");
 		}
