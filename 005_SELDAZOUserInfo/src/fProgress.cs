@@ -425,12 +425,14 @@ namespace SELDAZO.UserInfo
         #endregion public functions
 
         /// <summary>
-        /// True only when both references are set and the form is visible. The form becomes visible
-        /// once Application.Run has shown it on its own thread.
+        /// True only when both references are set and the form is visible and owned by its own
+        /// thread, so that Invoke marshals to it. The form becomes visible once Application.Run
+        /// has shown it on its own thread; on Mono it reads as visible before its handle is bound
+        /// to that thread.
         /// </summary>
         static bool IsFormShown
         {
-            get { return !object.Equals(Nested.piInterface, null) && !object.Equals(Nested.progressInfoForm, null) && Nested.progressInfoForm.Visible; }
+            get { return !object.Equals(Nested.piInterface, null) && !object.Equals(Nested.progressInfoForm, null) && Nested.progressInfoForm.Visible && Nested.progressInfoForm.InvokeRequired; }
         }
 
         public static void Show(string info)
