@@ -1,5 +1,9 @@
 using System.IO;
 using EA;
+using Xunit;
+
+// The tests share the forms of one process and the plugin host's static state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
