@@ -107,7 +107,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect
             {
                 // The current IsEnabled and IsChecked values are passed into the args, so a host
                 // that leaves them untouched hands back the same state the tool supplied.
-                Foundation.MenuStateEventArgs args = new SELDAZO.EAAddin.Foundation.MenuStateEventArgs(Repository, MenuLocation, MenuName, ItemName, IsEnabled, IsChecked);
+                SELDAZO.EAAddin.Foundation.MenuStateEventArgs args = new SELDAZO.EAAddin.Foundation.MenuStateEventArgs(Repository, MenuLocation, MenuName, ItemName, IsEnabled, IsChecked);
 
                 // The host reports its answer by changing properties on the args object instead of
                 // returning a value; the ref parameters are copied back from those properties
