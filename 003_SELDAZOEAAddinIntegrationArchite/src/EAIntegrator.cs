@@ -612,15 +612,162 @@ namespace SELDAZO.EAAddin.IntegrationArchitect
         {
             if (!object.Equals(pluginHost, null))
             {
-                // The args object is built without any arguments, so Repository, sCompartment,
-                // sGUID and oType never reach the host; the host must produce compartment data
-                // without knowing which compartment or object it is for.
                 return pluginHost.OnGetCompartmentData(
-                    new SELDAZO.EAAddin.Foundation.GetCompartmentDataEventArgs());
+                    new SELDAZO.EAAddin.Foundation.GetCompartmentDataEventArgs(Repository, sCompartment, sGUID, oType));
             }
 
             // Null here means no compartment data is supplied.
             return null;
+        }
+
+        /// <summary>
+        /// Called when the user runs a model validation, so that the add-in can define its rules.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        public virtual void EA_OnInitializeUserRules(EA.Repository Repository)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnInitializeUserRules(
+                    new SELDAZO.EAAddin.Foundation.RepositoryEvPropertiesEventArgs { Repository = Repository });
+            }
+        }
+
+        /// <summary>
+        /// Fires when a model validation starts.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="Args">The validation's parameters.</param>
+        public virtual void EA_OnStartValidation(EA.Repository Repository, params object[] Args)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnStartValidation(
+                    new SELDAZO.EAAddin.Foundation.ValidationEventArgs { Repository = Repository, ParamArray = Args });
+            }
+        }
+
+        /// <summary>
+        /// Fires when a model validation ends.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="Args">The validation's parameters.</param>
+        public virtual void EA_OnEndValidation(EA.Repository Repository, params object[] Args)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnEndValidation(
+                    new SELDAZO.EAAddin.Foundation.ValidationEventArgs { Repository = Repository, ParamArray = Args });
+            }
+        }
+
+        /// <summary>
+        /// Fires for each element the validation checks with the add-in's rule.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="RuleID">The rule to check.</param>
+        /// <param name="Element">The element to check.</param>
+        public virtual void EA_OnRunElementRule(EA.Repository Repository, string RuleID, EA.Element Element)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnRunElementRule(
+                    new SELDAZO.EAAddin.Foundation.RunElementRuleEventArgs { Repository = Repository, RuleID = RuleID, ObjectID = Element.ElementID, Element = Element });
+            }
+        }
+
+        /// <summary>
+        /// Fires for each package the validation checks with the add-in's rule.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="RuleID">The rule to check.</param>
+        /// <param name="PackageID">The ID of the package to check.</param>
+        public virtual void EA_OnRunPackageRule(EA.Repository Repository, string RuleID, long PackageID)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnRunPackageRule(
+                    new SELDAZO.EAAddin.Foundation.RunRuleEventArgs { Repository = Repository, RuleID = RuleID, ObjectID = PackageID });
+            }
+        }
+
+        /// <summary>
+        /// Fires for each diagram the validation checks with the add-in's rule.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="RuleID">The rule to check.</param>
+        /// <param name="DiagramID">The ID of the diagram to check.</param>
+        public virtual void EA_OnRunDiagramRule(EA.Repository Repository, string RuleID, long DiagramID)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnRunDiagramRule(
+                    new SELDAZO.EAAddin.Foundation.RunRuleEventArgs { Repository = Repository, RuleID = RuleID, ObjectID = DiagramID });
+            }
+        }
+
+        /// <summary>
+        /// Fires for each connector the validation checks with the add-in's rule.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="RuleID">The rule to check.</param>
+        /// <param name="ConnectorID">The ID of the connector to check.</param>
+        public virtual void EA_OnRunConnectorRule(EA.Repository Repository, string RuleID, long ConnectorID)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnRunConnectorRule(
+                    new SELDAZO.EAAddin.Foundation.RunRuleEventArgs { Repository = Repository, RuleID = RuleID, ObjectID = ConnectorID });
+            }
+        }
+
+        /// <summary>
+        /// Fires for each attribute the validation checks with the add-in's rule.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="RuleID">The rule to check.</param>
+        /// <param name="AttributeGUID">The GUID of the attribute to check.</param>
+        /// <param name="ObjectID">The ID of the element that owns the attribute.</param>
+        public virtual void EA_OnRunAttributeRule(EA.Repository Repository, string RuleID, string AttributeGUID, long ObjectID)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnRunAttributeRule(
+                    new SELDAZO.EAAddin.Foundation.RunAttributeRuleEventArgs { Repository = Repository, RuleID = RuleID, AttGuid = AttributeGUID, ObjectID = ObjectID });
+            }
+        }
+
+        /// <summary>
+        /// Fires for each method the validation checks with the add-in's rule.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="RuleID">The rule to check.</param>
+        /// <param name="MethodGUID">The GUID of the method to check.</param>
+        /// <param name="ObjectID">The ID of the element that owns the method.</param>
+        public virtual void EA_OnRunMethodRule(EA.Repository Repository, string RuleID, string MethodGUID, long ObjectID)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnRunMethodRule(
+                    new SELDAZO.EAAddin.Foundation.RunMethodRuleEventArgs { Repository = Repository, RuleID = RuleID, MethodGuid = MethodGUID, ObjectID = ObjectID });
+            }
+        }
+
+        /// <summary>
+        /// Fires for each method parameter the validation checks with the add-in's rule.
+        /// </summary>
+        /// <param name="Repository">The EA.Repository being referenced</param>
+        /// <param name="RuleID">The rule to check.</param>
+        /// <param name="ParameterGUID">The GUID of the parameter to check.</param>
+        /// <param name="MethodGUID">The GUID of the method that owns the parameter.</param>
+        /// <param name="ObjectID">The ID of the element that owns the method.</param>
+        public virtual void EA_OnRunParameterRule(EA.Repository Repository, string RuleID, string ParameterGUID, string MethodGUID, long ObjectID)
+        {
+            if (!object.Equals(pluginHost, null))
+            {
+                pluginHost.OnRunParameterRule(
+                    new SELDAZO.EAAddin.Foundation.RunParameterRuleEventArgs { Repository = Repository, RuleID = RuleID, ParameterGuid = ParameterGUID, MethodGuid = MethodGUID, ObjectID = ObjectID });
+            }
         }
     }
 }
