@@ -55,5 +55,41 @@ namespace SELDAZO.EAAddin.Foundation.Properties {
                 return ResourceManager.GetString("NotesString", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No element is selected in the project tree..
+        /// </summary>
+        internal static string msgNoElementSelected {
+            get {
+                return ResourceManager.GetString("msgNoElementSelected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit Tagged Value.
+        /// </summary>
+        internal static string TVEditCaption {
+            get {
+                return ResourceManager.GetString("TVEditCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tagged value name:.
+        /// </summary>
+        internal static string TVEditName {
+            get {
+                return ResourceManager.GetString("TVEditName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Value:.
+        /// </summary>
+        internal static string TVEditValue {
+            get {
+                return ResourceManager.GetString("TVEditValue", resourceCulture);
+            }
+        }
     }
 }
