@@ -1,0 +1,98 @@
+namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties
+{
+    partial class TaggedValues
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.lvTaggedValues = new System.Windows.Forms.ListView();
+            this.clhName = new System.Windows.Forms.ColumnHeader();
+            this.clhValue = new System.Windows.Forms.ColumnHeader();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // lvTaggedValues
+            // 
+            this.lvTaggedValues.CheckBoxes = true;
+            this.lvTaggedValues.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.clhName,
+            this.clhValue});
+            this.lvTaggedValues.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvTaggedValues.Location = new System.Drawing.Point(0, 0);
+            this.lvTaggedValues.Name = "lvTaggedValues";
+            this.lvTaggedValues.Size = new System.Drawing.Size(380, 220);
+            this.lvTaggedValues.TabIndex = 0;
+            this.lvTaggedValues.UseCompatibleStateImageBehavior = false;
+            this.lvTaggedValues.View = System.Windows.Forms.View.Details;
+            // 
+            // clhName
+            // 
+            this.clhName.Text = "Name";
+            this.clhName.Width = 170;
+            // 
+            // clhValue
+            // 
+            this.clhValue.Text = "Value";
+            this.clhValue.Width = 170;
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.btnOK);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel1.Location = new System.Drawing.Point(0, 220);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(380, 40);
+            this.panel1.TabIndex = 1;
+            // 
+            // btnOK
+            // 
+            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOK.Location = new System.Drawing.Point(299, 9);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(67, 23);
+            this.btnOK.TabIndex = 0;
+            this.btnOK.Text = "&OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            // 
+            // TaggedValues
+            // 
+            this.AcceptButton = this.btnOK;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(380, 260);
+            this.Controls.Add(this.lvTaggedValues);
+            this.Controls.Add(this.panel1);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+            this.Name = "TaggedValues";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Tagged Values";
+            this.Load += new System.EventHandler(this.TaggedValues_Load);
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private System.Windows.Forms.ListView lvTaggedValues;
+        private System.Windows.Forms.ColumnHeader clhName;
+        private System.Windows.Forms.ColumnHeader clhValue;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Button btnOK;
+    }
+}
