@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -13,15 +14,22 @@ namespace Tests
     /// </summary>
     internal static class UserActions
     {
+        private static readonly HashSet<Form> handled = new HashSet<Form>();
+
+        /// <summary>
+        /// Acts once on the first visible form of that name (or, for the platform's message box,
+        /// that type name) not acted on before.
+        /// </summary>
         internal static void WhenOpen(string formName, Action<Form> act)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == formName && f.Visible);
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.Name == formName || f.GetType().Name == formName) && f.Visible && !handled.Contains(f));
                 if (form != null)
                 {
                     timer.Dispose();
+                    handled.Add(form);
                     act(form);
                 }
             };
