@@ -16,7 +16,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport
     /// </summary>
     public class MSBuildExportPlugin : IntegrationArchitectPluginBase, IIntegrationArchitectPlugin, IPlugin
     {
-        private string StereotypePrefix = Host.MSBuildIntegration.Properties.Resources.StereoptypePrefix;
+        private string StereotypePrefix = SELDAZO.EAAddin.IntegrationArchitect.Host.MSBuildIntegration.Properties.Resources.StereoptypePrefix;
 
         #region private
         private SaveFileDialog sfd = new SaveFileDialog();

@@ -57,7 +57,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
             if (Object.Equals(diagram, null)) { 
                 // The diagram is passed by reference so the caller receives the diagram created
                 // here and can reuse it for later files.
-                diagram = Manipulation.AddDiagram(package, filename.Name, DiagramTypes.dtCustom);
+                diagram = Manipulation.AddDiagram(package, filename.Name, DiagramTypes.Custom);
             } // fi
 
             // create elements in EA
@@ -132,7 +132,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                 if (!Object.Equals(doc.DocumentElement, null)) {
 
                     // create root element and link this to current diagram
-                    Element root = Manipulation.AddElement(package, doc.DocumentElement.Name, ElementTypes.etClass, StereotypePrefix+ MSBuildTypes.GetGeneralization(doc.DocumentElement.Name));
+                    Element root = Manipulation.AddElement(package, doc.DocumentElement.Name, ElementTypes.Class, StereotypePrefix+ MSBuildTypes.GetGeneralization(doc.DocumentElement.Name));
                     Manipulation.AddElement(diagram, root);
 
                     // add root attributes and create next element
@@ -225,11 +225,11 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                         rootElement.Update();
                     } else { 
                         // create new think in EA
-                        Element persistentElement = Manipulation.AddElement(package, node.Name, ElementTypes.etClass, StereotypePrefix + MSBuildTypes.GetGeneralization(node.Name));
+                        Element persistentElement = Manipulation.AddElement(package, node.Name, ElementTypes.Class, StereotypePrefix + MSBuildTypes.GetGeneralization(node.Name));
                         Manipulation.AddElement(diagram, persistentElement);
 
                         // add element as child to parent element
-                        Connector connector = Manipulation.AddConnector(persistentElement, element, ConnectorTypes.ctAssociation);
+                        Connector connector = Manipulation.AddConnector(persistentElement, element, ConnectorTypes.Association);
 
                         // define if it is a sub element or next element
                         if (element.ElementID.Equals(rootElement.ElementID)) { 

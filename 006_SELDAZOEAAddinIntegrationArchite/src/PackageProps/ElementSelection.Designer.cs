@@ -41,7 +41,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             // clhName
             // 
             this.clhName.Text = "Name";
-            this.clhName.Width = 340;
+            this.clhName.Width = 320;
             // 
             // panel1
             // 
