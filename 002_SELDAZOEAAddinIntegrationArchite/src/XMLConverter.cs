@@ -442,9 +442,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                     } else { 
                         XmlAttribute xmlAttribute = node.OwnerDocument.CreateAttribute(attribute.Name);
                         string value = attribute.Default;
-                        // This comparison is case-sensitive, while import matches the depend name
-                        // ignoring case.
-                        if (attribute.Name.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.Depending)) {
+                        // Matched ignoring case, as import matches the depend name.
+                        if (attribute.Name.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.Depending, StringComparison.CurrentCultureIgnoreCase)) {
                             dependency = true;
                             // Names from the depend connectors on the diagram are merged into the
                             // stored value. For example, "Core" plus a connector to Utils gives
@@ -503,10 +502,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                     Element dependElement = repository.GetElementByID(connector.SupplierID);
                     if (!Object.Equals(dependElement, null)) { 
                         string name = GetName(dependElement);
-                        // A name is skipped when it already occurs anywhere in the string,
-                        // ignoring case. This check is a substring test, so "Core" is not added
-                        // when "CoreLib" is already present.
-                        if (!string.IsNullOrEmpty(name) && depend.IndexOf(name, StringComparison.CurrentCultureIgnoreCase).Equals(-1)) { 
+                        // A name is skipped when the list already holds it as a whole name,
+                        // ignoring case, so "Core" is still added when "CoreLib" is present.
+                        if (!string.IsNullOrEmpty(name) && !Array.Exists(depend.Split(';'), d => d.Equals(name, StringComparison.CurrentCultureIgnoreCase))) { 
                             if (String.IsNullOrEmpty(depend)) {
                                 depend = name;
                             } else { 
@@ -535,9 +533,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                     Element dependElement = repository.GetElementByID(connector.SupplierID);
                     if (!Object.Equals(dependElement, null)) { 
                         string name = GetName(dependElement);
-                        // The same substring rule applies as in GetDependencies. The first name
+                        // The same whole-name rule applies as in GetDependencies. The first name
                         // starts the list, and each later one is joined with ";".
-                        if (!string.IsNullOrEmpty(name) && value.IndexOf(name, StringComparison.CurrentCultureIgnoreCase).Equals(-1)) { 
+                        if (!string.IsNullOrEmpty(name) && !Array.Exists(value.Split(';'), d => d.Equals(name, StringComparison.CurrentCultureIgnoreCase))) { 
                             if (String.IsNullOrEmpty(value)) {
                                 value = name;
                             } else { 
