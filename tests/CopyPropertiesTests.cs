@@ -14,7 +14,7 @@ namespace Tests
 {
     public class CopyPropertiesTests
     {
-        internal const string Menu = "-Integration Architect";
+        internal const string MainMenuName = "-Integration Architect";
 
         internal static IntegrationArchitectAddin Connected(Repository repository)
         {
@@ -23,10 +23,14 @@ namespace Tests
             return addin;
         }
 
+        /// <summary>
+        /// The item's enabled and checked state, asked as the tool does once the menu has opened.
+        /// </summary>
         internal static bool[] State(IntegrationArchitectAddin addin, Repository repository, string location, string item)
         {
+            addin.EA_GetMenuItems(repository, location, MainMenuName);
             bool isEnabled = false, isChecked = true;
-            addin.EA_GetMenuState(repository, location, Menu, item, ref isEnabled, ref isChecked);
+            addin.EA_GetMenuState(repository, location, MainMenuName, item, ref isEnabled, ref isChecked);
             return new[] { isEnabled, isChecked };
         }
 
@@ -41,13 +45,13 @@ namespace Tests
             Assert.Single(plugins.OfType<TVEditPlug>());
             Assert.All(plugins, p => Assert.Same(addin.PluginHost, p.Host));
 
-            var tree = (string[])addin.EA_GetMenuItems(repository, "treeview", Menu);
-            var main = (string[])addin.EA_GetMenuItems(repository, "MainMenu", Menu);
+            var tree = (string[])addin.EA_GetMenuItems(repository, "treeview", MainMenuName);
+            var main = (string[])addin.EA_GetMenuItems(repository, "MainMenu", MainMenuName);
             Assert.Contains("Copy Properties", tree);
             Assert.DoesNotContain("Edit Tagged Value", tree);
             Assert.Contains("Edit Tagged Value", main);
             Assert.DoesNotContain("Copy Properties", main);
-            Assert.DoesNotContain("Copy Properties", (string[])addin.EA_GetMenuItems(repository, "Diagram", Menu));
+            Assert.DoesNotContain("Copy Properties", (string[])addin.EA_GetMenuItems(repository, "Diagram", MainMenuName));
 
             Assert.Equal(new[] { true, false }, State(addin, repository, "TreeView", "Copy Properties"));
             Assert.Equal(new[] { false, true }, State(addin, repository, "TreeView", "No such item"));
@@ -112,7 +116,7 @@ namespace Tests
                 Rows(form)[7].Checked = true;
                 UserActions.Click(form, "btnOK");
             });
-            addin.EA_MenuClick(repository, "TreeView", Menu, "Copy Properties");
+            addin.EA_MenuClick(repository, "TreeView", MainMenuName, "Copy Properties");
 
             foreach (var element in new[] { first, nested })
             {
@@ -140,7 +144,7 @@ namespace Tests
                 repository.ShowInProjectView(empty);
                 UserActions.Click(form, "btnOK");
             });
-            addin.EA_MenuClick(repository, "TreeView", Menu, "Copy Properties");
+            addin.EA_MenuClick(repository, "TreeView", MainMenuName, "Copy Properties");
 
             Assert.Equal(string.Empty, sibling.Author);
             Assert.Equal("Ann", source.Author);
@@ -168,7 +172,7 @@ namespace Tests
                 });
                 UserActions.Click(form, "btnOK");
             });
-            addin.EA_MenuClick(repository, "TreeView", Menu, "Copy Properties");
+            addin.EA_MenuClick(repository, "TreeView", MainMenuName, "Copy Properties");
 
             Assert.Equal(new[] { "Chosen", "Left" }, offered.OrderBy(n => n));
             Assert.Equal("2.0", chosen.Version);
@@ -193,7 +197,7 @@ namespace Tests
                 });
                 UserActions.Click(name, "btnOK");
             });
-            addin.EA_MenuClick(repository, "MainMenu", Menu, "Edit Tagged Value");
+            addin.EA_MenuClick(repository, "MainMenu", MainMenuName, "Edit Tagged Value");
             Assert.Equal("team", preset);
             Assert.Equal("ops", Manipulation.GetTaggedValue(source.TaggedValues, "Owner", null));
 
@@ -235,7 +239,7 @@ namespace Tests
                 detail = UserActions.Find(form, "textDetail").Text;
                 UserActions.Click(form, "btnOK");
             });
-            unconnected.EA_MenuClick(repository, "MainMenu", Menu, "Edit Tagged Value");
+            unconnected.EA_MenuClick(repository, "MainMenu", MainMenuName, "Edit Tagged Value");
             Assert.Equal("An unknown error occurred.", error);
             Assert.Equal("No model is open.", detail);
         }

@@ -36,6 +36,22 @@ namespace Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Answers the platform's file dialog with the path, as a user typing it would.
+        /// </summary>
+        internal static void ChooseFile(string path)
+        {
+            WhenOpen("DialogForm", dialog =>
+            {
+                var controls = new List<Control>();
+                Action<Control> collect = null;
+                collect = parent => { foreach (Control child in parent.Controls) { controls.Add(child); collect(child); } };
+                collect(dialog);
+                controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            });
+        }
+
         internal static Control Find(Control form, string name)
         {
             return form.Controls.Find(name, true).Single();
