@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties;
 
@@ -10,13 +9,11 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties
     /// </summary>
     public partial class TaggedValues : Form
     {
-        private EA.Repository repository;
         private EA.Element element;
         private SELDAZO.EAAddin.Foundation.Types.TaggedValues listviewItems;
 
         public TaggedValues(EA.Repository repository, EA.Element element)
         {
-            this.repository = repository;
             this.element = element;
             InitializeComponent();
         }
