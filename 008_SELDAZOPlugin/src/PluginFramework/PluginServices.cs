@@ -81,7 +81,7 @@ namespace SELDAZO.Plugin.PluginFramework
                     assembly = Assembly.LoadFrom(file);
                     types = assembly.GetTypes();
                 }
-                catch (Exception ex) when (ex is BadImageFormatException || ex is FileLoadException || ex is ReflectionTypeLoadException)
+                catch (Exception ex) when (ex is BadImageFormatException || ex is FileLoadException)
                 {
                     continue;
                 }
