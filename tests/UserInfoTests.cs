@@ -88,6 +88,7 @@ namespace Tests
             ProgressInfo.Show("Import", "Starting");
             var form = ProgressForm();
             Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, OnFormThread(form, () => Thread.CurrentThread.ManagedThreadId));
+            Assert.Equal("Starting", OnFormThread(form, () => UserActions.Find(form, "labText").Text));
 
             ProgressInfo.Info = "Working";
             ProgressInfo.Maximum = 10;
@@ -98,6 +99,9 @@ namespace Tests
             Assert.Equal(5, OnFormThread(form, () => ((ProgressBar)UserActions.Find(form, "progress")).Value));
             ProgressInfo.Value = 25;
             Assert.Equal(10, OnFormThread(form, () => ((ProgressBar)UserActions.Find(form, "progress")).Value));
+            ProgressInfo.StartBackGroundRun(50);
+            ProgressInfo.StopBackGroundRun();
+            ProgressInfo.StartBackGroundRun(50);
 
             ProgressInfo.Close();
             Assert.DoesNotContain(form, Application.OpenForms.Cast<Form>());

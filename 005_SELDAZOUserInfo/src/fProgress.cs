@@ -91,10 +91,16 @@ namespace SELDAZO.UserInfo
 
         /// <summary>
         /// RunWorkerAsync throws InvalidOperationException while the worker is still busy, so a
-        /// second start needs a stop in between that has taken effect.
+        /// stop that has not taken effect yet is waited for, pumping messages so that the worker's
+        /// last tick and its completion can run on this thread.
         /// </summary>
         void IProgressInfo.StartBackGroundRun(int interval)
         {
+            while (backgroundWorker.IsBusy && backgroundWorker.CancellationPending)
+            {
+                Thread.Sleep(10);
+                Application.DoEvents();
+            }
             backgroundWorker.RunWorkerAsync(interval);
         }
 
@@ -203,8 +209,8 @@ namespace SELDAZO.UserInfo
     public class ProgressInfo
     {
         /// <summary>
-        /// Shared state for the one window. tmpInfo and tmpCaption are never cleared, so a caption
-        /// given to one Show call is reused by later Show calls that pass none.
+        /// Shared state for the one window. tmpInfo is cleared on Close; tmpCaption is never
+        /// cleared, so a caption given to one Show call is reused by later Show calls that pass none.
         /// </summary>
         private class Nested
         {
@@ -478,7 +484,12 @@ namespace SELDAZO.UserInfo
                 Thread.Sleep(10);
                 Application.DoEvents();
             }
-            Reset();
+            // A passed info text was applied when the window was built; only without one does
+            // the window start with the ready text.
+            if (String.IsNullOrEmpty(Nested.tmpInfo))
+            {
+                Reset();
+            }
         }
 
         /// <summary>
@@ -505,6 +516,7 @@ namespace SELDAZO.UserInfo
             // null, so later calls become no-ops.
             Nested.piThread = null;
             Nested.progressInfoForm = null;
+            Nested.tmpInfo = string.Empty;
         }
         /// <summary>
         /// Uses reflection with NonPublic so non-public constructors are reachable too. This has to
