@@ -64,7 +64,7 @@ namespace Tests
         }
 
         [Fact]
-        public void APackageIsShownOnADiagramThroughItsOwnElement()
+        public void APackageIsShownOnADiagramThroughItsOwnElementAndDiagramsAndLinksStayOnTheDiagramTheyAreAddedTo()
         {
             var repository = TestModel.New();
             var root = TestModel.Root(repository);
@@ -76,6 +76,12 @@ namespace Tests
             Assert.NotEqual(package.PackageID, package.Element.ElementID);
             Assert.Equal(package.Element.ElementID, diagramObject.ElementID);
             Assert.Equal("Shown", Manipulation.GetAllElements(repository, diagram).Single().Name);
+
+            var other = Manipulation.AddDiagram(root, "Other", DiagramTypes.Package);
+            Assert.Equal(diagram.DiagramID, Manipulation.AddDiagram(diagram, other, "Text").DiagramID);
+            Assert.Equal(2, diagram.DiagramObjects.Count);
+            Assert.Equal(0, other.DiagramObjects.Count);
+            Assert.Equal(diagram.DiagramID, Manipulation.AddDiagramLink(diagram, other, string.Empty).DiagramID);
         }
 
         [Fact]

@@ -29,8 +29,8 @@ namespace SELDAZO.EAAddin.Foundation.Data
         #region EARepository Editing
 
         /// <summary>
-        /// Creates a link on the diagram that points to linkToDiagram, named after the target.
-        /// Returns null when AddNew yields nothing.
+        /// Creates a link on the diagram, named after linkToDiagram. Returns null when AddNew
+        /// yields nothing.
         /// </summary>
         public static DiagramLink AddDiagramLink(Diagram diagram,
             Diagram linkToDiagram,
@@ -41,9 +41,9 @@ namespace SELDAZO.EAAddin.Foundation.Data
             {
                 var diaglink = (DiagramLink)zw;
 
-                // The link is bound to the target by its DiagramID; the name alone does not
-                // connect them.
-                diaglink.DiagramID = linkToDiagram.DiagramID;
+                // DiagramID is the diagram that holds the link, so it stays the one it was added
+                // to; the target gives the link its name.
+                diaglink.DiagramID = diagram.DiagramID;
                 diaglink.Update();
                 diagram.Update();
                 linkToDiagram.Update();
@@ -845,8 +845,8 @@ namespace SELDAZO.EAAddin.Foundation.Data
         }
 
         /// <summary>
-        /// Places sourceDiagram on targetDiagram as a diagram object bound by DiagramID, named
-        /// after the source.
+        /// Places sourceDiagram on targetDiagram as a diagram object named after the source. The
+        /// object's DiagramID is the diagram that holds it, the target.
         /// </summary>
         [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
         public static DiagramObject AddDiagram(Diagram targetDiagram,
@@ -858,7 +858,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
             {
                 var diagram = (DiagramObject)zw;
 
-                diagram.DiagramID = sourceDiagram.DiagramID;
+                diagram.DiagramID = targetDiagram.DiagramID;
                 diagram.Update();
                 sourceDiagram.Update();
                 targetDiagram.Update();
