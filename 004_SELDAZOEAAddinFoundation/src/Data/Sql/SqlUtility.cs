@@ -45,9 +45,9 @@ namespace SELDAZO.EAAddin.Foundation.Data.Sql
             }
 
             /// <summary>
-            /// Returns the text between the first opening and closing tag of the field, or
-            /// defaultValue if there is none, so an empty match and a missing field can be told
-            /// apart.
+            /// Returns the text between the first opening and closing tag of the field, with its XML
+            /// escapes decoded, or defaultValue if there is none, so an empty match and a missing
+            /// field can be told apart.
             /// </summary>
             public string GetValue(string xml, string fieldName, string defaultValue)
             {
@@ -56,7 +56,7 @@ namespace SELDAZO.EAAddin.Foundation.Data.Sql
                 Match m = rx.Match(xml);
                 if (!Equals(m, null) && m.Success)
                 {
-                    return m.Value;
+                    return System.Net.WebUtility.HtmlDecode(m.Value);
                 }
                 return defaultValue;
             }
@@ -70,7 +70,7 @@ namespace SELDAZO.EAAddin.Foundation.Data.Sql
 
                 foreach(Match m in mc)
                 {
-                    values.Add(m.Value);    
+                    values.Add(System.Net.WebUtility.HtmlDecode(m.Value));    
                 }
                 return values;
             }
@@ -98,8 +98,7 @@ namespace SELDAZO.EAAddin.Foundation.Data.Sql
             }
 
             /// <summary>
-            /// This shared field is overwritten on every lookup. Reads under the lock are
-            /// serialised, but GetSqlValues does not take the lock.
+            /// This shared field is overwritten on every lookup, so every read takes the lock.
             /// </summary>
             Regex rxOneValue = new Regex(@"(?<=<default>)[\S\s]*?(?=\<\/default)");
         }
@@ -260,7 +259,7 @@ namespace SELDAZO.EAAddin.Foundation.Data.Sql
         public string GetSqlValue(SelectHelper sh)
         {
             if (Equals(nested.Repository, null)) return string.Empty;
-            // Locking on this serialises single-value reads on one instance, including callers
+            // Locking on this serialises the reads on one instance, including callers
             // outside that also lock on it.
             lock (this)
             {
@@ -278,18 +277,24 @@ namespace SELDAZO.EAAddin.Foundation.Data.Sql
         }
 
         /// <summary>
-        /// Unlike the single-value reads, no lock is taken here.
+        /// Takes the same lock as the single-value reads.
         /// </summary>
         public List<string> GetSqlValues(SelectHelper sh)
         {
             if (Equals(nested.Repository, null)) return new List<string>();
-            return nested.GetValues(Repository.SQLQuery(sh.Select), sh.Fields);
+            lock (this)
+            {
+                return nested.GetValues(Repository.SQLQuery(sh.Select), sh.Fields);
+            }
         }
 
         public List<string> GetSqlValues(string sql, string fieldName)
         {
             if (Equals(nested.Repository, null)) return new List<string>();
-            return nested.GetValues(Repository.SQLQuery(sql), fieldName);
+            lock (this)
+            {
+                return nested.GetValues(Repository.SQLQuery(sql), fieldName);
+            }
         }
 
         public void SetSqlValue(string sql)
