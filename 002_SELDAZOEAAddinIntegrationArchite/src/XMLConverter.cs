@@ -102,8 +102,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
         private void SetDependencies(Package package) {
 
             // This runs after the whole tree is built, because a supplier can appear later in the
-            // file than the element that depends on it. The dictionary is never cleared, so
-            // entries from earlier imports on this instance are processed again.
+            // file than the element that depends on it. The dictionary is cleared afterwards, so
+            // a later import on this instance processes only its own entries.
             foreach (Element element in dependencies.Keys) {
                 // The depend value is a semicolon separated list, for example "Core;Utils". This
                 // gives two lookups, and a connector is added for each name that matches.
@@ -119,6 +119,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                     } // fi
                 }
             }
+            dependencies.Clear();
         }
 
         /// <summary>
@@ -273,8 +274,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
             // create XML document into which the transformed XML are stored into
             XmlDocument doc = ToXmlDocument(element, diagram);
 
-            // The saved document is built fresh, but inDiagramConnector keeps IDs from earlier
-            // exports on this converter.
+            // The saved document is built fresh, and so is inDiagramConnector.
             doc.Save(fileName);
         }
 
@@ -290,10 +290,10 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
 
             // obtain connector ids for replations, which are in current diagram. This is needed to identify right child
             // elements
+            inDiagramConnector.Clear();
             foreach (DiagramLink link in diagram.DiagramLinks) {
-                // These IDs persist for the lifetime of this instance. Export follows only
-                // connectors that appear on the diagram, so a model element linked elsewhere is
-                // ignored.
+                // These IDs are those of this diagram alone. Export follows only connectors that
+                // appear on the diagram, so a model element linked elsewhere is ignored.
                 inDiagramConnector.Add(link.ConnectorID);
             }
 
@@ -394,13 +394,15 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
         private void AddNext(XmlNode node, Element rootElement) {
             if (!Object.Equals(node, null) && !Object.Equals(rootElement, null)) {
                 
+                // Attributes come first: an inner text attribute replaces the node's children,
+                // so the comment is appended after it.
+                AddXmlAttributes(node, rootElement);
+
                 // check for inner text
                 if (!string.IsNullOrEmpty(rootElement.Notes.Trim())) { 
                     XmlComment comment = node.OwnerDocument.CreateComment(rootElement.Notes);
                     node.AppendChild(comment);
                 }
-
-                AddXmlAttributes(node, rootElement);
                 // Children are emitted before the next sibling, so the depth-first order of the
                 // XML tree is reproduced.
                 AddSubElement(node, rootElement);
