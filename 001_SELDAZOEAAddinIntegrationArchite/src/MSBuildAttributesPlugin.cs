@@ -128,6 +128,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildAttributes
                         }
                     }
                 }
+                dialog.Dispose();
             }
         }
         public string FunctionGroupDescription { get { return Properties.Resources.PlugFNCGroupDescription; } }

@@ -46,7 +46,9 @@ namespace SELDAZO.UserInfo
             fError.textError.Text = error;
             fError.textDetail.Text = detail;
             // btnOK carries DialogResult.Cancel, so closing the dialog with it returns Cancel.
-            return fError.ShowDialog();
+            DialogResult result = fError.ShowDialog();
+            fError.Dispose();
+            return result;
         }
     }
 }

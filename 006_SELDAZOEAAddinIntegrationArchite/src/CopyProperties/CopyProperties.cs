@@ -115,6 +115,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties
                     // The dialog is modal, so Run returns only after the copy has finished or been
                     // cancelled.
                     cp.ShowDialog();
+                    cp.Dispose();
                 }       
             }
             catch (Exception ex)

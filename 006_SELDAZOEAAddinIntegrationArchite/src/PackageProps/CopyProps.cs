@@ -97,6 +97,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
                 {
                     elements = new List<EA.Element>(frmElementSel.SelectedElements);
                 }
+                frmElementSel.Dispose();
                 
             }
             
@@ -248,6 +249,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
                     formTaggedValues.FormClosing += new System.Windows.Forms.FormClosingEventHandler(formTaggedValues_FormClosing);
 
                     formTaggedValues.ShowDialog();
+                    formTaggedValues.Dispose();
                     // Returns early so the menu is not disabled just after being enabled.
                     return;
                 }
@@ -290,7 +292,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
                     formTaggedValues.Load += new System.EventHandler(formTaggedValues_Load);
 
                     formTaggedValues.ShowDialog();
-                    
+                    formTaggedValues.Dispose();
                 }
                 else
                 {
