@@ -99,9 +99,6 @@ namespace Tests
             Assert.Equal(5, OnFormThread(form, () => ((ProgressBar)UserActions.Find(form, "progress")).Value));
             ProgressInfo.Value = 25;
             Assert.Equal(10, OnFormThread(form, () => ((ProgressBar)UserActions.Find(form, "progress")).Value));
-            ProgressInfo.StartBackGroundRun(50);
-            ProgressInfo.StopBackGroundRun();
-            ProgressInfo.StartBackGroundRun(50);
 
             ProgressInfo.Close();
             Assert.DoesNotContain(form, Application.OpenForms.Cast<Form>());

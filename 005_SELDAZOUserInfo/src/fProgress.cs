@@ -91,16 +91,10 @@ namespace SELDAZO.UserInfo
 
         /// <summary>
         /// RunWorkerAsync throws InvalidOperationException while the worker is still busy, so a
-        /// stop that has not taken effect yet is waited for, pumping messages so that the worker's
-        /// last tick and its completion can run on this thread.
+        /// second start needs a stop in between that has taken effect.
         /// </summary>
         void IProgressInfo.StartBackGroundRun(int interval)
         {
-            while (backgroundWorker.IsBusy && backgroundWorker.CancellationPending)
-            {
-                Thread.Sleep(10);
-                Application.DoEvents();
-            }
             backgroundWorker.RunWorkerAsync(interval);
         }
 
