@@ -685,7 +685,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Connector AddConnector(Element supplierElement,
             Element clientElement,
             string connectorName,
@@ -699,7 +699,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Connector AddConnector(Element supplierElement,
             Element clientElement,
             string connectorName,
@@ -713,7 +713,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Connector AddConnector(Element supplierElement,
             Element clientElement,
             string connectorName,
@@ -728,7 +728,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Connector AddConnector(Element supplierElement,
             Element clientElement,
             string connectorName,
@@ -743,7 +743,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Connector AddConnector(Element supplierElement,
             Element clientElement,
             string connectorName,
@@ -758,7 +758,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Connector AddConnector(Element supplierElement,
             Element clientElement,
             string connectorName,
@@ -793,7 +793,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
         /// Common target of the AddConnector overloads. The connector is created in the supplier's
         /// collection and both end IDs are set before the single Update on the connector.
         /// </summary>
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Connector AddConnector(Element supplierElement,
             Element clientElement,
             string connectorName,
@@ -848,7 +848,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
         /// Places sourceDiagram on targetDiagram as a diagram object named after the source. The
         /// object's DiagramID is the diagram that holds it, the target.
         /// </summary>
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static DiagramObject AddDiagram(Diagram targetDiagram,
             Diagram sourceDiagram,
             string type)
@@ -1003,7 +1003,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
         /// Sets stereotype and StyleEx on the new element, saves it, then saves the owner. Returns
         /// null when AddNew yields no Element.
         /// </summary>
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Element AddElement(Element targetElement,
             string elementName,
             string type,
@@ -1034,7 +1034,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
         /// Creates a diagram under the element with ShowDetails switched off. The cast throws if
         /// AddNew does not return a Diagram.
         /// </summary>
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Diagram AddDiagram(Element targetElement, string diagramName, string type)
         {
             var diagram = (Diagram)targetElement.Diagrams.AddNew(diagramName, type);
@@ -1062,7 +1062,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 EnumTypeConverter.GetTypeName(diagramType));
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Element AddElement(Element targetElement,
             string elementName,
             string type)
@@ -1095,7 +1095,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Element AddElement(Element targetElement,
             string elementName,
             string type,
@@ -1108,7 +1108,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
                 string.Empty);
         }
 
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Diagram AddDiagram(Package targetPackage,
             string diagramName,
             string type)
@@ -1158,7 +1158,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
         /// <summary>
         /// Sets the stereotype, saves the element, then saves the owning package.
         /// </summary>
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Element AddElement(Package targetPackage,
             string elementName,
             string type,
@@ -1204,7 +1204,7 @@ namespace SELDAZO.EAAddin.Foundation.Data
         /// The cast throws if AddNew does not return an Element; the other package overload uses
         /// "as" and returns null instead.
         /// </summary>
-        [Obsolete("Please use overloaded method with defined types. To avoid errors.")]
+        [Obsolete(StringConsts.ObsoleteMethod)]
         public static Element AddElement(Package targetPackage,
             string elementName,
             string type)
