@@ -21,12 +21,12 @@ namespace SELDAZO.EAAddin.Foundation.Types
 		public static readonly DirectionTypes SourceToDestination = new DirectionTypes(InternalDirectionTypes.SourceToDestination);
 		public static readonly DirectionTypes DestinationToSource = new DirectionTypes(InternalDirectionTypes.DestinationToSource);
 
-		private readonly InternalDirectionTypes changeType;
+		private readonly InternalDirectionTypes direction;
 
 		private DirectionTypes() { }
-		private DirectionTypes(InternalDirectionTypes changeType) : this()
+		private DirectionTypes(InternalDirectionTypes direction) : this()
 		{
-			this.changeType = changeType;
+			this.direction = direction;
 		}
 
 		/// <summary>
@@ -36,17 +36,17 @@ namespace SELDAZO.EAAddin.Foundation.Types
 		/// </summary>
 		public override string ToString()
 		{
-			if (changeType.Equals(InternalDirectionTypes.BiDirectinal))
+			if (direction.Equals(InternalDirectionTypes.BiDirectinal))
 			{
 				return "Bi-Directional";
 			}
-			return changeType.ToString().Replace("To", " -> ");
+			return direction.ToString().Replace("To", " -> ");
 		}
 
 
 		public override int GetHashCode()
 		{
-			return changeType.GetHashCode();
+			return direction.GetHashCode();
 		}
 
 		/// <summary>
@@ -61,7 +61,7 @@ namespace SELDAZO.EAAddin.Foundation.Types
 			if (this == obj)
 				return true;
 
-			if (obj is DirectionTypes && this.changeType.Equals(((DirectionTypes)obj).changeType))
+			if (obj is DirectionTypes && this.direction.Equals(((DirectionTypes)obj).direction))
 				return true;
 
 			return false;

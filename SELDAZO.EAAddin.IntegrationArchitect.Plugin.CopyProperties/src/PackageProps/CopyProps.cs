@@ -52,18 +52,18 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
 
 
 
-        private void SelectLang_Load(object sender, EventArgs e)
+        private void CopyProps_Load(object sender, EventArgs e)
         {
-            this.btnOK.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.btnOK;
-            this.btnCancel.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.btnCancel;
-            this.clhCopy.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.clhCopy;
-            this.clhProperty.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.clhProperty;
-            this.clhValue.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.clhValue;
-            this.rbOtherElement.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.rbOtherElements;
-            this.grto.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.grTo;
-            this.rbProject.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.rbProject;
-            this.rbPackage.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.rbPackage;
-            this.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.CopyProps;
+            this.btnOK.Text = Resources.btnOK;
+            this.btnCancel.Text = Resources.btnCancel;
+            this.clhCopy.Text = Resources.clhCopy;
+            this.clhProperty.Text = Resources.clhProperty;
+            this.clhValue.Text = Resources.clhValue;
+            this.rbOtherElement.Text = Resources.rbOtherElements;
+            this.grto.Text = Resources.grTo;
+            this.rbProject.Text = Resources.rbProject;
+            this.rbPackage.Text = Resources.rbPackage;
+            this.Text = Resources.CopyProps;
         }
 
         /// <summary>
@@ -185,48 +185,48 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
         {
             if (!object.Equals(selectedElement, null) && !oldGuid.Equals(selectedElement.ElementGUID))
             {
-                grProps.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.grProps+" "+selectedElement.Name;
+                grProps.Text = Resources.grProps+" "+selectedElement.Name;
                 lvProps.Items.Clear();
 
                 ListViewItem item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propAuthor);
+                item.SubItems.Add(Resources.propAuthor);
                 item.SubItems.Add(selectedElement.Author);
                 lvProps.Items.Add(item);
 
                 item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propComplexity);
+                item.SubItems.Add(Resources.propComplexity);
                 item.SubItems.Add(selectedElement.Complexity);
                 lvProps.Items.Add(item);
 
                 item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propLanguage);
+                item.SubItems.Add(Resources.propLanguage);
                 item.SubItems.Add(selectedElement.Gentype);
                 lvProps.Items.Add(item);
 
                 item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propPhase);
+                item.SubItems.Add(Resources.propPhase);
                 item.SubItems.Add(selectedElement.Phase);
                 lvProps.Items.Add(item);
 
                 item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propStatus);
+                item.SubItems.Add(Resources.propStatus);
                 item.SubItems.Add(selectedElement.Status);
                 lvProps.Items.Add(item);
 
                 item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propStereotype);
+                item.SubItems.Add(Resources.propStereotype);
                 item.SubItems.Add(selectedElement.Stereotype);
                 lvProps.Items.Add(item);
 
                 item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propVersion);
+                item.SubItems.Add(Resources.propVersion);
                 item.SubItems.Add(selectedElement.Version);
                 lvProps.Items.Add(item);
 
                 // The tagged-values row gets no value sub-item, so the row has only two cells and
                 // index 2 must not be read for it.
                 item = new ListViewItem();
-                item.SubItems.Add(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.propTaggedValues);
+                item.SubItems.Add(Resources.propTaggedValues);
                 lvProps.Items.Add(item);
 
                 oldGuid = selectedElement.ElementGUID;
@@ -353,7 +353,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(67, 23);
             this.btnOK.TabIndex = 0;
-            this.btnOK.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.btnOK;
+            this.btnOK.Text = Resources.btnOK;
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
@@ -365,7 +365,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(67, 23);
             this.btnCancel.TabIndex = 3;
-            this.btnCancel.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.btnCancel;
+            this.btnCancel.Text = Resources.btnCancel;
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
@@ -411,17 +411,17 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             // 
             // clhCopy
             // 
-            this.clhCopy.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.clhCopy;
+            this.clhCopy.Text = Resources.clhCopy;
             this.clhCopy.Width = 40;
             // 
             // clhProperty
             // 
-            this.clhProperty.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.clhProperty;
+            this.clhProperty.Text = Resources.clhProperty;
             this.clhProperty.Width = 150;
             // 
             // clhValue
             // 
-            this.clhValue.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.clhValue;
+            this.clhValue.Text = Resources.clhValue;
             this.clhValue.Width = 150;
             // 
             // conMnuStripe
@@ -459,7 +459,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             this.rbOtherElement.Name = "rbOtherElement";
             this.rbOtherElement.Size = new System.Drawing.Size(95, 17);
             this.rbOtherElement.TabIndex = 3;
-            this.rbOtherElement.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.rbOtherElements;
+            this.rbOtherElement.Text = Resources.rbOtherElements;
             this.rbOtherElement.UseVisualStyleBackColor = true;
             // 
             // rbProject
@@ -469,7 +469,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             this.rbProject.Name = "rbProject";
             this.rbProject.Size = new System.Drawing.Size(77, 17);
             this.rbProject.TabIndex = 2;
-            this.rbProject.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.rbProject;
+            this.rbProject.Text = Resources.rbProject;
             this.rbProject.UseVisualStyleBackColor = true;
             // 
             // rbPackage
@@ -481,7 +481,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             this.rbPackage.Size = new System.Drawing.Size(87, 17);
             this.rbPackage.TabIndex = 0;
             this.rbPackage.TabStop = true;
-            this.rbPackage.Text = SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.rbPackage;
+            this.rbPackage.Text = Resources.rbPackage;
             this.rbPackage.UseVisualStyleBackColor = true;
             // 
             // CopyProps
@@ -498,7 +498,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.PackageProps
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Copy Properties";
-            this.Load += new System.EventHandler(this.SelectLang_Load);
+            this.Load += new System.EventHandler(this.CopyProps_Load);
             this.panel1.ResumeLayout(false);
             this.grProps.ResumeLayout(false);
             this.conMnuStripe.ResumeLayout(false);
