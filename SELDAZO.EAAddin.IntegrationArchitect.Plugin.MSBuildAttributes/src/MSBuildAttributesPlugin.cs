@@ -12,12 +12,12 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildAttributes
 {
     public class MSBuildAttributesPlugin : IntegrationArchitectPluginBase, IIntegrationArchitectPlugin, IPlugin
     {
-        private string StereoptypePrefix;
+        private string StereotypePrefix;
         private string XPathFields;
 
         public MSBuildAttributesPlugin()
         {
-            StereoptypePrefix = SELDAZO.EAAddin.IntegrationArchitect.Host.MSBuildIntegration.Properties.Resources.StereoptypePrefix;
+            StereotypePrefix = SELDAZO.EAAddin.IntegrationArchitect.Host.MSBuildIntegration.Properties.Resources.StereoptypePrefix;
             XPathFields = SELDAZO.EAAddin.IntegrationArchitect.Host.MSBuildIntegration.Properties.Resources.XPathFields;
 
             EAMenuItem = new SELDAZO.EAAddin.IntegrationArchitect.Foundation.Utility.MenuItem(Properties.Resources.MenuName, MenuShowing.Model, MenuShowing.Diagram);
@@ -34,7 +34,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildAttributes
             // Enabled only when one element is selected, its stereotype starts with the prefix,
             // and the build types offer at least one field for its name; otherwise the entry is
             // greyed out so Run is not reached with nothing to add.
-            return !(element != null && element.Stereotype.StartsWith(StereoptypePrefix)) || GetAttributes(element).Count <= 0 ? MenuStates.Disabled : base.MenuItemState(location);
+            return !(element != null && element.Stereotype.StartsWith(StereotypePrefix)) || GetAttributes(element).Count <= 0 ? MenuStates.Disabled : base.MenuItemState(location);
         }
         public void Run()
         {
@@ -59,7 +59,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildAttributes
             {
                 var diagram = IAHost.Repository.GetCurrentDiagram();
                 if (!object.Equals(diagram, null))
-                    if ((diagram.SelectedObjects.Count).Equals((short)1))
+                    if (diagram.SelectedObjects.Count.Equals(1))
                     {
                         var diagramObject = diagram.SelectedObjects.GetAt(0) as DiagramObject;
                         if (!object.Equals(diagramObject, null))
@@ -82,7 +82,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildAttributes
         {
             var attributes = new List<string>();
             // Null, or a stereotype without the prefix, yields an empty list.
-            if (!(object.Equals(element, null) || !element.Stereotype.StartsWith(StereoptypePrefix)))
+            if (!(object.Equals(element, null) || !element.Stereotype.StartsWith(StereotypePrefix)))
             {
                 var xmlAttributes = MSBuildTypes.GetXmlAttributes(XPathFields, element.Name);
                 // Duplicate field names are dropped and the list is sorted, so the chooser shows

@@ -181,7 +181,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
             // Dependency values are only recorded here. Connectors are created later in
             // SetDependencies, once every element exists and can be found by its name attribute.
             // The match is case-insensitive, and only the first depend value per element is kept.
-            if (name.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.Depending, StringComparison.CurrentCultureIgnoreCase)) { 
+            if (name.Equals(Resources.Depending, StringComparison.CurrentCultureIgnoreCase)) { 
                 if (!dependencies.ContainsKey(element)) 
                     dependencies.Add(element, value); 
             } // efor
@@ -324,7 +324,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                     // Only a next connector on the diagram where this element is the client
                     // counts. The first match is returned, so one element yields at most one next
                     // sibling.
-                    if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.NextLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
+                    if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(Resources.NextLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
                         return repository.GetElementByID(connector.SupplierID);
                     } // fi
                 } // efor
@@ -348,7 +348,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                     // Only the first sub connector where this element is the client is followed.
                     // Further children are reached through the next chain starting from that
                     // child.
-                    if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.SubLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
+                    if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(Resources.SubLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
                         return repository.GetElementByID(connector.SupplierID);
                     } // fi
                 } // efor
@@ -445,7 +445,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
                         XmlAttribute xmlAttribute = node.OwnerDocument.CreateAttribute(attribute.Name);
                         string value = attribute.Default;
                         // Matched ignoring case, as import matches the depend name.
-                        if (attribute.Name.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.Depending, StringComparison.CurrentCultureIgnoreCase)) {
+                        if (attribute.Name.Equals(Resources.Depending, StringComparison.CurrentCultureIgnoreCase)) {
                             dependency = true;
                             // Names from the depend connectors on the diagram are merged into the
                             // stored value. For example, "Core" plus a connector to Utils gives
@@ -500,7 +500,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
 
             // get dependency value from EA connection
             foreach (Connector connector in element.Connectors) {
-                if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.DependLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
+                if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(Resources.DependLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
                     Element dependElement = repository.GetElementByID(connector.SupplierID);
                     if (!Object.Equals(dependElement, null)) { 
                         string name = GetName(dependElement);
@@ -531,7 +531,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
 
             // get all dependencies and add it as a value of the depend attribute 
             foreach (Connector connector in element.Connectors) {
-                if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.DependLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
+                if (inDiagramConnector.Contains(connector.ConnectorID) && connector.Stereotype.Equals(Resources.DependLink, StringComparison.CurrentCultureIgnoreCase) && connector.ClientID.Equals(element.ElementID)) { 
                     Element dependElement = repository.GetElementByID(connector.SupplierID);
                     if (!Object.Equals(dependElement, null)) { 
                         string name = GetName(dependElement);
@@ -550,7 +550,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport {
 
             // the element has dependencies. So we have to add the XML attribute 'depend' to this node
             if (!string.IsNullOrEmpty(value)) {
-                XmlAttribute attribute = node.OwnerDocument.CreateAttribute(SELDAZO.EAAddin.IntegrationArchitect.Plugin.MSBuildImportExport.Properties.Resources.Depending);
+                XmlAttribute attribute = node.OwnerDocument.CreateAttribute(Resources.Depending);
                 attribute.Value = value;
                 node.Attributes.Append(attribute);
             } // fi

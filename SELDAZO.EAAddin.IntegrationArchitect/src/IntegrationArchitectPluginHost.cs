@@ -66,7 +66,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect
 
         string IPluginHost.Name
         {
-            get { return assInfo.Product; ; }
+            get { return assInfo.Product; }
         }
         
         /// <summary>
@@ -79,7 +79,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect
         
         string IPluginHost.Description
         {
-            get { return assInfo.Description; ; }
+            get { return assInfo.Description; }
         }
         
         PluginPlatform IPluginHost.Platform
@@ -339,10 +339,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect
 
         internal List<IIntegrationArchitectPlugin> GetPluginMenuList()
         {
-            List<IIntegrationArchitectPlugin> pluginList = null;
+            List<IIntegrationArchitectPlugin> pluginList = new List<IIntegrationArchitectPlugin>();
 
             IIntegrationArchitectPlugin plugin;
-            pluginList = new List<IIntegrationArchitectPlugin>();
             foreach (AvailableBasePlugin availablePlugin
                 in PluginsService.AvailablePlugins)
             {

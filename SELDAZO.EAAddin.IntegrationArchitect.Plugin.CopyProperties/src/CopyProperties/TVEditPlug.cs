@@ -108,7 +108,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties
             }
             catch (Exception ex)
             {
-                Messages.ErrorMemo(SELDAZO.EAAddin.IntegrationArchitect.Plugin.CopyProperties.Properties.Resources.msgUnknownError, ex.Message);
+                Messages.ErrorMemo(Resources.msgUnknownError, ex.Message);
             }
         }
 
